@@ -6,12 +6,10 @@ using System.Collections.Specialized;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using SelriVel.Log;
 using System.Drawing;
 using System.Reflection;
 using SelriVel.UI.MailExaminer;
 using System.Runtime.InteropServices;
-using Microsoft.Office.Interop.Excel;
 using System.Diagnostics;
 
 using Microsoft.Win32;              //  required to read the Office install path from the registry

@@ -1,0 +1,6 @@
+namespace SelriVel.UI.MailPreview
+{
+    internal class Event_Attachment_ReturnParams
+    {
+    }
+}

@@ -26,7 +26,7 @@ namespace SelriVel.UI.MailPreview
         /// Built from the executing assembly's folder, so it depends on where the assembly is
         /// loaded from.
         /// </summary>
-        internal static string str_Image_NoPreviewAvailableFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Images\NoPreviewAvailable.gif";
+        internal static string str_Image_NoPreviewAvailableFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "NoPreviewAvailable.gif");
 
         internal static byte[] NoPreviewAvailableBytes
         {

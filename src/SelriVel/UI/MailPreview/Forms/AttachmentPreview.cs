@@ -247,9 +247,9 @@ namespace SelriVel.UI.MailPreview.Forms
                 objByteArray = MessageClass.NoPreviewAvailableBytes;
                 // The image is written only when the file is missing, so an existing file is never
                 // overwritten.
-                if (!File.Exists(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\NoPreviewAvailable.gif"))
+                if (!File.Exists(MessageClass.str_Image_NoPreviewAvailableFilePath))
                 {
-                    FileStream strm = new FileStream(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\NoPreviewAvailable.gif", FileMode.Create);
+                    FileStream strm = new FileStream(MessageClass.str_Image_NoPreviewAvailableFilePath, FileMode.Create);
                     strm.Write(objByteArray, 0, objByteArray.Length);
                     strm.Close();
                 }

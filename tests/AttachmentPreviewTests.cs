@@ -97,6 +97,19 @@ namespace SelriVel.UI.MailPreview.Tests
         }
 
         [Fact]
+        public void RemoveInvalidCharsFromFileNameKeepsTheExtensionAtTheEndOfALongName()
+        {
+            using (AttachmentPreview objForm = ActivexPreview("a.pdf", null, null))
+            {
+                Assert.Equal("a_b.pdf", objForm.RemoveInvalidCharsFromFileName("a/b.pdf"));
+
+                string strName = objForm.RemoveInvalidCharsFromFileName("invoice.pdf copy " + new string('x', 300) + ".pdf");
+                Assert.EndsWith("x.pdf", strName);
+                Assert.True(strName.Length <= 250);
+            }
+        }
+
+        [Fact]
         public void TitleNamesTheAttachmentOrUntitled()
         {
             using (AttachmentPreview objForm = ActivexPreview("a.pdf", null, null))

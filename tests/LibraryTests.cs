@@ -69,5 +69,15 @@ namespace SelriVel.UI.MailPreview.Tests
             Assert.Equal(Color.Orange.ToArgb(), objBox.SelectionBackColor.ToArgb());
             Assert.True(objBox.Visible);
         }
+
+        [Fact]
+        public void HighLightRichTextBoxShowsTheBoxAgainAfterAnError()
+        {
+            Tarro.Windows.Forms.RichTextBox objBox = new Tarro.Windows.Forms.RichTextBox();
+
+            new HighlightTokens().HighLightRichTextBox(ref objBox, "text", new HighlightTokens[] { new HighlightTokens() }, false);
+
+            Assert.True(objBox.Visible);
+        }
     }
 }

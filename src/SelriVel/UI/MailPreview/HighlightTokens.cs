@@ -69,7 +69,7 @@ namespace SelriVel.UI.MailPreview
             try
             {
                 // Hidden while the content is reloaded several times, so intermediate states are
-                // not drawn; if an exception is caught below, the box stays hidden.
+                // not drawn; the finally block shows it again however the method ends.
                 p_objRichTextBox.Visible = false;
 
                 if (blIsRTFScript)
@@ -153,7 +153,6 @@ namespace SelriVel.UI.MailPreview
                     // With no tokens, any leftover highlighting is just cleared.
                     p_objRichTextBox.ClearBackColor(true);
                 }
-                p_objRichTextBox.Visible = true;
             }
             catch (Exception ex)
             {
@@ -161,6 +160,7 @@ namespace SelriVel.UI.MailPreview
             }
             finally
             {
+                p_objRichTextBox.Visible = true;
             }
             return;
         }

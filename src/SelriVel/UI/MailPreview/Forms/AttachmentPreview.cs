@@ -174,9 +174,9 @@ namespace SelriVel.UI.MailPreview.Forms
                     extension = Path.GetExtension(filename);
                     filename = filename.Substring(0, 249 - extension.Length);
 
-                    // The extension is appended back only when the shortened name no longer
-                    // contains it anywhere.
-                    if (!filename.Contains(extension))
+                    // The extension is appended back when the shortened name does not end with
+                    // it.
+                    if (!filename.EndsWith(extension))
                     {
                         filename += extension;
                     }

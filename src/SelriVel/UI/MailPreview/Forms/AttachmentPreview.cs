@@ -542,8 +542,10 @@ namespace SelriVel.UI.MailPreview.Forms
                     MessageClass.m_objLogFile.LogError(CLASS_NAME, "GetOfficeComponentPath", ex);
                 }
 
-                // Reassigning the key here means only the key from the second lookup, or the
-                // LocalMachine root itself, reaches the Close call below.
+                // The current user's key is closed here, before the variable is reused for the
+                // local machine lookup, whose key the Close call below releases.
+                if (localKey != null)
+                    localKey.Close();
                 localKey = Registry.LocalMachine;
 
                 if (string.IsNullOrEmpty(path))
@@ -913,6 +915,12 @@ namespace SelriVel.UI.MailPreview.Forms
             try
             {
                 DisposeMembers();
+                // The no-preview picture that the Shown handler loads from its file is released
+                // with the form, which also frees the file.
+                if (disposing && pnlBack.BackgroundImage != null)
+                {
+                    pnlBack.BackgroundImage.Dispose();
+                }
             }
             catch (Exception)
             { }

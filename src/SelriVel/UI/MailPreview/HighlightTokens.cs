@@ -80,7 +80,7 @@ namespace SelriVel.UI.MailPreview
                 {
                     p_objRichTextBox.Text = p_Value; 
                 }
-                int colorHighlightSequence = 0;
+                int colorHighlightIndex = 0;
                 p_objRichTextBox.DeselectAll();
                 
                 p_objRichTextBox.ScrollToStart();
@@ -115,9 +115,9 @@ namespace SelriVel.UI.MailPreview
                         // tokens that are actually present.
                         if (p_objRichTextBox.Text.ToLower().Trim(new char[] { ' ' }).Contains(strToRemove.ToLower().Trim(new char[] { ' ' })))
                         {
-                            if (colorHighlightSequence >= this.colorHighlightSequence.Length)
+                            if (colorHighlightIndex >= this.colorHighlightSequence.Length)
                             {
-                                colorHighlightSequence = 0;
+                                colorHighlightIndex = 0;
                             }
                             
                             // Records the matched ranges into lastHighlightedText; these positions

@@ -70,16 +70,16 @@ namespace SelriVel.UI.MailPreview
                 objResourceMapper = new ResourceMapper();
                 // GetField without binding flags finds only public fields, so the constants are
                 // found but the private language field is not.
-                FieldInfo objInfo_1 = objResourceMapper.GetType().GetField(p_fieldName);
-                if (objInfo_1 != null &&
-                    string.Equals(p_fieldName, objInfo_1.Name, StringComparison.OrdinalIgnoreCase))
+                FieldInfo objFieldInfo = objResourceMapper.GetType().GetField(p_fieldName);
+                if (objFieldInfo != null &&
+                    string.Equals(p_fieldName, objFieldInfo.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    strValue = Convert.ToString(objInfo_1.GetValue(objResourceMapper));
+                    strValue = Convert.ToString(objFieldInfo.GetValue(objResourceMapper));
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                MessageClass.m_objLogFile.LogError(CLASS_NAME, "tryGetFieldValue", ex1);
+                MessageClass.m_objLogFile.LogError(CLASS_NAME, "tryGetFieldValue", ex);
             }
             finally
             {

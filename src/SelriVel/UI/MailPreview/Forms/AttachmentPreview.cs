@@ -202,18 +202,18 @@ namespace SelriVel.UI.MailPreview.Forms
                 // passed as one argument.
                 string args = @"/s " + "\"" + filePath + "\"";
 
-                Process EvoP = new Process();
+                Process objProcess = new Process();
 
-                EvoP.StartInfo.FileName = "regsvr32.exe";
-                EvoP.StartInfo.Arguments = args;
-                EvoP.StartInfo.UseShellExecute = false;
-                EvoP.StartInfo.CreateNoWindow = true;
-                EvoP.StartInfo.RedirectStandardOutput = true;
-                EvoP.Start();
+                objProcess.StartInfo.FileName = "regsvr32.exe";
+                objProcess.StartInfo.Arguments = args;
+                objProcess.StartInfo.UseShellExecute = false;
+                objProcess.StartInfo.CreateNoWindow = true;
+                objProcess.StartInfo.RedirectStandardOutput = true;
+                objProcess.Start();
                 // Blocks the calling thread until registration finishes. Standard output is
                 // redirected but never read.
-                EvoP.WaitForExit();
-                EvoP.Close();
+                objProcess.WaitForExit();
+                objProcess.Close();
             }
             catch (Exception) { }
 

@@ -406,7 +406,6 @@ namespace SelriVel.UI.MailPreview.Forms
 
             internal MSOfficeFileDetails(string ext, MSOfficeFileType filetype, OfficeComponent officeVer)
             {
-                extension = "";
                 extension = ext;
                 FileType = filetype;
                 OfficeVersion = officeVer;
@@ -600,7 +599,7 @@ namespace SelriVel.UI.MailPreview.Forms
                         // leaves 0; both report the 2003-or-below component.
                         if (officeVersionNo.Length >= 2)
                         {
-                            officeVersionNo = officeVersionNo.Substring((officeVersionNo.Length - 2));
+                            officeVersionNo = officeVersionNo.Substring(officeVersionNo.Length - 2);
                             inOfficeVersion = Convert.ToInt32(officeVersionNo);
                         }
                     }
@@ -735,21 +734,15 @@ namespace SelriVel.UI.MailPreview.Forms
                         // same name that is shortened to fit the length limit.
                         m_strAttchmentName = RemoveInvalidCharsFromFileName(m_strAttchmentName);
 
-                        string tempext = null;
-                        tempext = m_strAttchmentName;
-
                         //try to get extension to check compatibility
                         if (m_strAttchmentName.Contains("."))
                         {
-                            tempext = m_strAttchmentName.Substring(m_strAttchmentName.LastIndexOf('.'));
+                            fileExtension = m_strAttchmentName.Substring(m_strAttchmentName.LastIndexOf('.'));
                         }
                         else
                         {
-                            tempext = m_strAttchmentName;
+                            fileExtension = m_strAttchmentName;
                         }
-
-
-                        fileExtension = tempext;
 
                         // The supported list is matched against the upper-cased extension
                         // including its leading dot, e.g. ".PDF".

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace MailPreview
 {
     /// <summary>
@@ -17,7 +15,6 @@ namespace MailPreview
         public string StrBody;
         public string strTag;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MailProperty()
         {
             // Every part starts as an empty string rather than null, so unset parts need no null
